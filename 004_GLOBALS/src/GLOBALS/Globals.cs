@@ -46,7 +46,7 @@ namespace GLOBALS {
 			set { m_Journal = value; }
 		}
 
-		private TGG_LIB.Journal mm_Journal;
+		private JRNL_LIB.Journal mm_Journal;
 
 
 		public string Directory {
@@ -68,7 +68,7 @@ namespace GLOBALS {
 			m_HelpFile = new HTML_HelpFile(xHelpFilename, xBrowserFilename);
 
 			string xJournalFilename = m_WorkingDirectory + @"\Logs\" + Application.ProductName + @".log";
-			m_Journal = new JRNL_LIB.Journal("");
+			m_Journal = new JRNL_LIB.Journal(xJournalFilename);
 
 		}
 

@@ -476,6 +476,7 @@ namespace RCS_8_10_Control
 
       string Pattern = "";
 
+      m_BandSegments.Clear();
       ArrayList list = Globals.ConfigFile.GetKeys(C_Section_Frequencies, @"[^;\s]+");
       foreach(string bandName in list)
       {
@@ -1103,7 +1104,7 @@ namespace RCS_8_10_Control
       }
       else if (theUDP_Packet.Contains("<RCS_HOST"))
       {
-          Decode_HostInfo(theUDP_Packet);
+          BeginInvoke((Action<string>)Decode_HostInfo, theUDP_Packet);   // ON THE FORM'S THREAD: IT SETS CONTROLS AND THE TIMER
       }
       else
       {

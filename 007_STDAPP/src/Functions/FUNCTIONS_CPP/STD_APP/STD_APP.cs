@@ -466,7 +466,7 @@ namespace STD_APP
 			m_MonitorCount						= SystemInformation.MonitorCount;
 			m_MonitorsSameDisplayFormat			= SystemInformation.MonitorsSameDisplayFormat;
 			m_Network							= SystemInformation.Network;
-			m_PowerStatus						= SystemInformation.PowerStatus;
+			try { m_PowerStatus					= SystemInformation.PowerStatus; } catch (NotImplementedException) { }	//  Not Implemented by Mono
 			m_PrimaryMonitorMaximizedWindowSize	= SystemInformation.PrimaryMonitorMaximizedWindowSize;
 			m_PrimaryMonitorSize				= SystemInformation.PrimaryMonitorSize;
 			m_ScreenOrientation					= SystemInformation.ScreenOrientation;
@@ -1398,7 +1398,7 @@ namespace STD_APP
 			string theWarning = "";
 			DisplayFunction(theFunction,null);
 
-			string theDirectory = Globals.Directory + @"\Logs";
+			string theDirectory = System.IO.Path.Combine(Globals.Directory,"Logs");	//  The Editor Gets the Dialog's Path As It Is
 
 			int theStatus = Select_And_Edit_Log_File(theDirectory,"");
 			switch(theStatus)
