@@ -90,7 +90,10 @@ namespace RCS_8_10_Control.Tests
     {
       int xPort = FreePort();
       ArrayList xReceived = ArrayList.Synchronized(new ArrayList());
-      UDP_XCVR_GROUP xGroup = new UDP_XCVR_GROUP("127.0.0.1:" + xPort, xPort.ToString(), x => xReceived.Add(x));
+      UdpClient xListener = new UdpClient(new IPEndPoint(IPAddress.Any, 0));
+      xListener.Client.ReceiveTimeout = 5000;
+      int xBroadcastPort = ((IPEndPoint)xListener.Client.LocalEndPoint).Port;
+      UDP_XCVR_GROUP xGroup = new UDP_XCVR_GROUP(string.Format("127.0.0.1:{0},255.255.255.255:{1}", xPort, xBroadcastPort), xPort.ToString(), x => xReceived.Add(x));
       xGroup.Start();
       try
       {
@@ -99,10 +102,15 @@ namespace RCS_8_10_Control.Tests
         Assert.True(Harness.WaitFor(() => xReceived.Count == 2));
         Assert.Equal(new object[] { "first", "second" }, xReceived.ToArray());
         Assert.Equal(IP_Status.IP_UDP_Active, xGroup.IPStatus);
+
+        // A UDP_Broadcast.NN ADDRESS REACHES A LISTENER ON ANY ADDRESS
+        IPEndPoint xFrom = null;
+        Assert.Equal("first", Encoding.UTF8.GetString(xListener.Receive(ref xFrom)));
       }
       finally
       {
         xGroup.Stop();
+        xListener.Close();
       }
       Assert.Equal(IP_Status.IP_Inactive, xGroup.IPStatus);
     }
@@ -124,6 +132,18 @@ namespace RCS_8_10_Control.Tests
       TCP_Client xClient = new TCP_Client("127.0.0.1", xPort, x => { lock (xAtClient) xAtClient.Append(x); return 0; });
       xClient.NotifyRoutine = () => { };
       Assert.True(Harness.WaitFor(() => { xClient.Start(); return xClient.IPStatus == IP_Status.IP_TCP_Connected; }));
+
+      // A SECOND SERVER ON THE TAKEN PORT ENDS IN ERROR, WHICHEVER OF ITS TWO THREADS WRITES FIRST
+      for (int n = 0; n < 1000; n++)
+      {
+        int xNotified = 0;
+        TCP_Server xDuplicate = new TCP_Server("127.0.0.1", xPort, x => 0);
+        xDuplicate.NotifyRoutine = () => Interlocked.Increment(ref xNotified);
+        xDuplicate.Start();
+        Assert.True(SpinWait.SpinUntil(() => xNotified == 2, 5000));
+        Assert.Equal(IP_Status.IP_Error, xDuplicate.IPStatus);
+        Assert.StartsWith("Duplicate Server: ", xDuplicate.Message);
+      }
 
       xClient.Send("ping");
       Assert.True(Harness.WaitFor(() => { lock (xAtServer) return xAtServer.ToString() == "ping"; }));
@@ -233,7 +253,34 @@ namespace RCS_8_10_Control.Tests
         xResult = "";
         Assert.Equal(AppErrorCode.Success, HTML.HTML_GetHttps(ref xResult, string.Format("http://127.0.0.1:{0}/two", xPort)));
         Assert.Contains("Content type is text/html", xResult);
-        Assert.Contains("<html>page /two</html>", xResult);
+        Assert.EndsWith("<html>page /two</html>", xResult);
+        Assert.DoesNotContain("page /one", xResult);
+
+        // A NAME THAT DOES NOT RESOLVE: ONLY THE PROXY CAN ANSWER IT
+        TcpListener xProxy = new TcpListener(IPAddress.Loopback, 0);
+        xProxy.Start();
+        Thread xProxyThread = new Thread(() =>
+        {
+          try
+          {
+            using (TcpClient xClient = xProxy.AcceptTcpClient())
+            {
+              StreamReader xReader = new StreamReader(xClient.GetStream());
+              while (xReader.ReadLine() != "") { }
+              byte[] xReply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 20\r\nConnection: close\r\n\r\n<html>proxied</html>");
+              xClient.GetStream().Write(xReply, 0, xReply.Length);
+            }
+          }
+          catch (Exception) { }
+        });
+        xProxyThread.IsBackground = true;
+        xProxyThread.Start();
+        HTML.m_URL = "http://rcs-proxy.invalid/one.html";
+        HTML.m_ProxyServer = "http://127.0.0.1:" + ((IPEndPoint)xProxy.LocalEndpoint).Port;
+        xResult = "";
+        Assert.Equal(AppErrorCode.Success, HTML.HTML_GetProxy(ref xResult));
+        xProxy.Stop();
+        Assert.Equal("URL=http://rcs-proxy.invalid/one.html\r\n<html>proxied</html>", xResult);
       }
       finally
       {
@@ -282,6 +329,7 @@ namespace RCS_8_10_Control.Tests
       Assert.Equal(Color.Black, GUI.EncodeColor("nonsense"));
       Assert.Equal("Red", GUI.DecodeColor(Color.Red));
       Assert.Equal("FF102030", GUI.DecodeColor(Color.FromArgb(255, 16, 32, 48)));
+      Assert.Equal(Color.FromArgb(10, 1, 2, 3), GUI.EncodeColor(GUI.DecodeColor(Color.FromArgb(10, 1, 2, 3))));
       Assert.Equal(255, GUI.GetOpaqueColor(Color.FromArgb(10, 1, 2, 3)).A);
     }
 
@@ -318,6 +366,10 @@ namespace RCS_8_10_Control.Tests
       Assert.Equal("two", GUI.GetSelectedLine(xBox));
       xBox.Select(10, 0);
       Assert.Equal("three", GUI.GetSelectedLine(xBox));
+      xBox.Select(3, 0);
+      Assert.Equal("one", GUI.GetSelectedLine(xBox));
+      xBox.Select(13, 0);
+      Assert.Equal("three", GUI.GetSelectedLine(xBox));
     }
 
     [Fact]
@@ -343,7 +395,7 @@ namespace RCS_8_10_Control.Tests
     }
 
     [Fact]
-    public void L4_Shortcut_Keys_Reach_Text_Boxes_In_Tab_Pages()
+    public void L4_Shortcut_Keys_Reach_Text_Boxes_In_Tab_Pages_And_Panels()
     {
       using (Form xForm = new Form())
       {
@@ -359,6 +411,15 @@ namespace RCS_8_10_Control.Tests
         Assert.Equal(0, xText.SelectionLength);
         Harness.Raise(xText, "OnKeyUp", new KeyEventArgs(Keys.Control | Keys.A));
         Assert.Equal("select me", xText.SelectedText);
+
+        Panel xPanel = new Panel();
+        TextBox xInPanel = new TextBox();
+        xInPanel.Text = "in a panel";
+        xPanel.Controls.Add(xInPanel);
+        xForm.Controls.Add(xPanel);
+        GUI.SetupShortCutKeys(xForm);
+        Harness.Raise(xInPanel, "OnKeyUp", new KeyEventArgs(Keys.Control | Keys.A));
+        Assert.Equal("in a panel", xInPanel.SelectedText);
       }
     }
   }

@@ -50,6 +50,16 @@ namespace HTML_LIB
         public static AppErrorCode HTML_GetProxy(ref string theResultString)
         {
             theResultString = theResultString + string.Format("URL={0}\r\n", m_URL);
+            WebClient theProxyClient = new WebClient();
+            theProxyClient.Proxy = new WebProxy(m_ProxyServer);
+            try
+            {
+                m_HtmlString = theProxyClient.DownloadString(AddHttpPrefix(m_URL));
+            }
+            catch (Exception Ex)
+            {
+                theResultString = theResultString + Ex.Message + "\r\n";
+            }
             theResultString = theResultString + m_HtmlString;
             return AppErrorCode.Success;
         }
@@ -76,7 +86,7 @@ namespace HTML_LIB
                 // Read the content.
                 string responseFromServer = reader.ReadToEnd();
 
-                theResultString = theResultString + responseFromServer;
+                m_HtmlString = responseFromServer;
 
                 // Cleanup the streams and the response.
                 Response.Close();
@@ -113,7 +123,7 @@ namespace HTML_LIB
                 StreamReader reader = new StreamReader(dataStream , Encoding.UTF8 );
                 // Read the content.
                 string responseFromServer = reader.ReadToEnd();
-                theResult = theResult + responseFromServer;
+                m_HtmlString = responseFromServer;
 
                 // Cleanup the streams and the response.
                 Response.Close();

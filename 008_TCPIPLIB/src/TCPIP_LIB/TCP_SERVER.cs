@@ -138,9 +138,9 @@ namespace TCPIP_LIB
                 m_TCP_ServerListener = new TcpListener(m_IPEndPoint);
                 m_ServerListenerThread = new Thread(new ThreadStart(Listen));
                 m_ServerListenerThread.Name = string.Format("TCP Listen Port {0}", m_Port);
-                m_ServerListenerThread.Start();
                 m_IP_Status = IP_Status.IP_TCP_Active;
                 m_Message = string.Format("TCP Listen Port Started on IP={0}, Port={1}", m_IP_Address, m_Port);
+                m_ServerListenerThread.Start();
                 NotifyRoutine();
             }
             catch

@@ -85,6 +85,7 @@ namespace TCPIP_LIB
         {
             m_Socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
             m_Socket.ExclusiveAddressUse = (m_PortSharingEnabled==false);
+            m_Socket.EnableBroadcast = m_BroadcastEnabled;
 
             m_IPEndPoint = new IPEndPoint(IPAddress.Parse(m_IP_Address), m_Port);
             m_EndPoint = (EndPoint)(m_IPEndPoint);

@@ -46,9 +46,7 @@ namespace GUI_LIB {
 						}
 						break;
 					case "Panel":
-						foreach (Control aSubControl in aControl.Controls) {
-							SetupShortCutKeys(aSubControl);
-						}
+						SetupShortCutKeys(aControl);
 						break;
 					default:
 						break;
@@ -356,7 +354,7 @@ namespace GUI_LIB {
 		public static string DecodeColor(Color theColor) {
 			String aData;
 			if (theColor.IsNamedColor) aData = theColor.Name;
-			else aData = theColor.ToArgb().ToString("X");
+			else aData = theColor.ToArgb().ToString("X8");
 			return aData;
 		}
 
@@ -401,8 +399,7 @@ namespace GUI_LIB {
 			int aPosition1, aPosition2;
 			int i = aStartIndex;
 			while (i > 0) {
-				if (theRichTextBox.Text.Substring(i, 1) == "\n") {
-					i++;
+				if (theRichTextBox.Text.Substring(i - 1, 1) == "\n") {
 					break;
 				}
 				i--;
