@@ -50,11 +50,11 @@ namespace HTML_LIB
         public static AppErrorCode HTML_GetProxy(ref string theResultString)
         {
             theResultString = theResultString + string.Format("URL={0}\r\n", m_URL);
-            WebClient theProxyClient = new WebClient();
-            theProxyClient.Proxy = new WebProxy(m_ProxyServer);
+            WebClient ProxyClient = new WebClient();
+            ProxyClient.Proxy = new WebProxy(m_ProxyServer);
             try
             {
-                m_HtmlString = theProxyClient.DownloadString(AddHttpPrefix(m_URL));
+                m_HtmlString = ProxyClient.DownloadString(AddHttpPrefix(m_URL));
             }
             catch (Exception Ex)
             {
