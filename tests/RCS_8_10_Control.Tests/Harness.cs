@@ -164,6 +164,16 @@ Expire=-1
       Raise(theControl, "OnKeyDown", new KeyEventArgs(theKeys));
     }
 
+    // CTRL AND THE KEY PRESSED BY THE USER WITH THE POINTER OVER THE CONTROL (xdotool ON THE TEST'S DISPLAY)
+    public static void PressControlKey(Control theControl, string theKey)
+    {
+      System.Drawing.Point xPoint = theControl.PointToScreen(new System.Drawing.Point(5, 5));
+      System.Diagnostics.Process xKeys = System.Diagnostics.Process.Start("xdotool",
+        string.Format("mousemove {0} {1} sleep 0.3 keydown ctrl sleep 0.1 key {2} sleep 0.1 keyup ctrl", xPoint.X, xPoint.Y, theKey));
+      WaitFor(() => xKeys.HasExited);
+      Pump(300);
+    }
+
     public static void Raise(Control theControl, string theMethod, EventArgs theArgs)
     {
       typeof(Control).GetMethod(theMethod, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(theControl, new object[] { theArgs });

@@ -154,6 +154,48 @@ namespace RCS_8_10_Control.Tests
       Assert.True(Harness.WaitFor(() => xServer.IPStatus == IP_Status.IP_TCP_Active && xServer.Message == "TCP Listen Port Disconnected"));
       xServer.Stop();
       Assert.Equal("TCP Listen Port Stopped", xServer.Message);
+
+      // STOPPED WHILE IT WAITS FOR A CLIENT, OR READS FROM ONE, THE SERVER'S THREAD ENDS QUIETLY
+      ArrayList xUnhandled = ArrayList.Synchronized(new ArrayList());
+      UnhandledExceptionEventHandler xRecord = (s, e) => xUnhandled.Add(e.ExceptionObject);
+      AppDomain.CurrentDomain.UnhandledException += xRecord;
+      try
+      {
+        for (int xConnected = 0; xConnected < 2; xConnected++)
+        {
+          int xNotified = 0;
+          int xIdlePort = FreePort();
+          TCP_Server xIdle = new TCP_Server("127.0.0.1", xIdlePort, x => 0);
+          xIdle.NotifyRoutine = () => Interlocked.Increment(ref xNotified);
+          xIdle.Start();
+          Assert.True(SpinWait.SpinUntil(() => xNotified == 2, 5000));
+          TcpClient xReader = (xConnected == 1) ? new TcpClient("127.0.0.1", xIdlePort) : null;
+          Assert.True(SpinWait.SpinUntil(() => xNotified == 2 + xConnected, 5000));
+          Thread.Sleep(100);
+          xIdle.Stop();
+          Harness.Pump(300);
+          Assert.Equal("TCP Listen Port Stopped", xIdle.Message);
+          if (xReader != null) xReader.Close();
+        }
+        Assert.Empty(xUnhandled);
+      }
+      finally
+      {
+        AppDomain.CurrentDomain.UnhandledException -= xRecord;
+      }
+
+      // A SERVER THAT CLOSES ENDS THE CLIENT'S RECEIVE LOOP: ONE EMPTY MESSAGE, THEN NO MORE
+      TcpListener xPlain = new TcpListener(IPAddress.Loopback, 0);
+      xPlain.Start();
+      int xEmpty = 0;
+      TCP_Client xLeft = new TCP_Client("127.0.0.1", ((IPEndPoint)xPlain.LocalEndpoint).Port, x => { if (x == "") Interlocked.Increment(ref xEmpty); return 0; });
+      xLeft.NotifyRoutine = () => { };
+      xLeft.Start();
+      xPlain.AcceptTcpClient().Close();
+      xPlain.Stop();
+      Assert.True(Harness.WaitFor(() => xEmpty > 0));
+      Harness.Pump(300);
+      Assert.Equal(1, xEmpty);
     }
 
     [Fact]
@@ -164,6 +206,18 @@ namespace RCS_8_10_Control.Tests
       xClient.Start();
       Assert.Equal(IP_Status.IP_TCP_UnableToConnect, xClient.IPStatus);
       Assert.StartsWith("Server Not Available", xClient.Message);
+
+      // WITH NO NOTIFY ROUTINE, THE SAME; AND A SERVER WITH NONE STARTS AND STOPS
+      TCP_Client xQuiet = new TCP_Client("127.0.0.1", FreePort(), x => 0);
+      xQuiet.Start();
+      Assert.Equal(IP_Status.IP_TCP_UnableToConnect, xQuiet.IPStatus);
+      Assert.StartsWith("Server Not Available", xQuiet.Message);
+      int xPort = FreePort();
+      TCP_Server xQuietServer = new TCP_Server("127.0.0.1", xPort, x => 0);
+      xQuietServer.Start();
+      Assert.True(Harness.WaitFor(() => { try { new TcpClient("127.0.0.1", xPort).Close(); return true; } catch (SocketException) { return false; } }));
+      xQuietServer.Stop();
+      Assert.Equal("TCP Listen Port Stopped", xQuietServer.Message);
     }
 
     [Fact]
@@ -294,6 +348,15 @@ namespace RCS_8_10_Control.Tests
       string xResult = "";
       Assert.Equal(AppErrorCode.WebServerError, HTML.HTML_GetHttps(ref xResult, "http://127.0.0.1:1/"));
       Assert.True(xResult.Length > "URL=http://127.0.0.1:1/\r\n".Length);
+
+      // HTML_Get AND HTML_GetProxy SAY SO TOO, WITHOUT THE PAGE OF AN EARLIER FETCH
+      HTML.m_HtmlString = "<html>earlier</html>";
+      HTML.m_URL = "http://127.0.0.1:1/";
+      HTML.m_ProxyServer = "http://127.0.0.1:1";
+      xResult = "";
+      Assert.Equal(AppErrorCode.WebServerError, HTML.HTML_Get(ref xResult));
+      Assert.Equal(AppErrorCode.WebServerError, HTML.HTML_GetProxy(ref xResult));
+      Assert.DoesNotContain("earlier", xResult);
     }
 
     [Fact]
@@ -334,7 +397,7 @@ namespace RCS_8_10_Control.Tests
     }
 
     [Fact]
-    public void L4_Combo_And_Checked_List_Helpers()
+    public void L4_Combo_Checked_List_And_Text_Box_Helpers()
     {
       ComboBox xCombo = new ComboBox();
       ArrayList xPaths = new ArrayList { "a.log", "b.log" };
@@ -351,6 +414,24 @@ namespace RCS_8_10_Control.Tests
       int xCollapsed = xList.Height;
       GUI.ResizeCheckedListBox(ref xList, true);
       Assert.True(xList.Height > 3 * xCollapsed);
+
+      // EACH TEXT BOX COLLAPSES BACK TO ITS OWN SIZE; ONE NEVER EXPANDED KEEPS ITS SIZE
+      TextBox xFirst = new TextBox();
+      TextBox xSecond = new TextBox();
+      foreach (TextBox xBox in new TextBox[] { xFirst, xSecond })
+      {
+        xBox.Multiline = true;
+        xBox.Lines = new string[] { "one", "two", "three" };
+      }
+      xFirst.Size = new Size(100, 20);
+      xSecond.Size = new Size(200, 30);
+      GUI.ResizeTextBox(ref xFirst, false);
+      Assert.Equal(new Size(100, 20), xFirst.Size);
+      GUI.ResizeTextBox(ref xFirst, true);
+      GUI.ResizeTextBox(ref xSecond, true);
+      Assert.True(xFirst.Height > 20);
+      GUI.ResizeTextBox(ref xFirst, false);
+      Assert.Equal(new Size(100, 20), xFirst.Size);
     }
 
     [Fact]
@@ -420,6 +501,27 @@ namespace RCS_8_10_Control.Tests
         GUI.SetupShortCutKeys(xForm);
         Harness.Raise(xInPanel, "OnKeyUp", new KeyEventArgs(Keys.Control | Keys.A));
         Assert.Equal("in a panel", xInPanel.SelectedText);
+
+        // THE USER PRESSES CTRL+X, THEN CTRL+V: A TEXT BOX, OR A COMBO BOX'S EDIT BOX, CUTS AND PASTES ON KEY DOWN, ONCE
+        TextBox xEdit = new TextBox();
+        ComboBox xCombo = new ComboBox();
+        xPanel.Controls.Add(xEdit);
+        xPanel.Controls.Add(xCombo);
+        GUI.SetupShortCutKeys(xForm);
+        xForm.Show();
+        foreach (Control xBox in new Control[] { xEdit, xCombo })
+        {
+          Action<int, int> xSelect = (xBox == xEdit) ? (Action<int, int>)xEdit.Select : xCombo.Select;
+          xBox.Text = "cut me";
+          xBox.Focus();
+          xSelect(0, 4);
+          Harness.PressControlKey(xBox, "x");
+          Assert.Equal("me", xBox.Text);
+          Assert.Equal("cut ", Clipboard.GetText());
+          xSelect(2, 0);
+          Harness.PressControlKey(xBox, "v");
+          Assert.Equal("mecut ", xBox.Text);
+        }
       }
     }
   }

@@ -108,10 +108,15 @@ namespace RCS_8_10_Control.Tests
         string xIni = Harness.IniPath(xFolder);
         Directory.CreateDirectory(Path.Combine(xFolder, "CriticalFiles"));
         File.WriteAllText(Path.Combine(xFolder, "CriticalFiles", Harness.C_ProductName + ".ini"), File.ReadAllText(xIni).Replace("Polling.Status=200", "Polling.Status=300"));
+        // A FILE SAVED ONLY IN THE BACKUP COMES BACK; ONE WITH NO SAVED COPY STAYS AS IT IS
+        File.WriteAllText(Path.Combine(xFolder, "CriticalFiles", "bands.csv"), "20m,14000,14350");
+        File.WriteAllText(Path.Combine(xFolder, "notes.csv"), "unsaved");
 
         Harness.ToolsMenuItem(xForm, "Load Critical Files").PerformClick();
         Assert.Equal(1, xForm.Restarts);
         Assert.Equal("300", BasicApp.Globals.ConfigFile.GetParameter("Timing", "Polling.Status"));
+        Assert.Equal("20m,14000,14350", File.ReadAllText(Path.Combine(xFolder, "bands.csv")));
+        Assert.Equal("unsaved", File.ReadAllText(Path.Combine(xFolder, "notes.csv")));
         Harness.Pump(1500);
         xForm.Close();
       }

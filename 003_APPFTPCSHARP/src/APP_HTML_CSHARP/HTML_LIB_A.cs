@@ -35,6 +35,7 @@ namespace HTML_LIB
             catch (Exception Ex)
             {
                 theResultString = theResultString + Ex.Message + "\r\n"; ;
+                return AppErrorCode.WebServerError;
             }
 
 
@@ -59,6 +60,7 @@ namespace HTML_LIB
             catch (Exception Ex)
             {
                 theResultString = theResultString + Ex.Message + "\r\n";
+                return AppErrorCode.WebServerError;
             }
             theResultString = theResultString + m_HtmlString;
             return AppErrorCode.Success;

@@ -32,7 +32,7 @@ namespace TCPIP_LIB {
         private string m_Message="";
 
         private ReceiveRoutine m_ReceiveRoutine;
-        private NotifyRoutine m_NotifyRoutine;
+        private NotifyRoutine m_NotifyRoutine = delegate { };    // Nothing to notify until one is set
 
         private IP_Status m_IP_Status;
 
@@ -144,6 +144,7 @@ namespace TCPIP_LIB {
                     theMessage = "";
                 }
                 if (m_ReceiveRoutine != null) m_ReceiveRoutine(theMessage);
+                if (theBytesRead == 0) break;    // The server closed the connection, or Stop() closed the stream
             }
         }
     }

@@ -98,7 +98,7 @@ namespace TCPIP_LIB
             get { return m_ReceiveRoutine; }
             set { m_ReceiveRoutine = value; }
         }
-        private NotifyRoutine m_NotifyRoutine;
+        private NotifyRoutine m_NotifyRoutine = delegate { };    // Nothing to notify until one is set
         public NotifyRoutine NotifyRoutine
         {
             get { return m_NotifyRoutine; }
@@ -192,35 +192,46 @@ namespace TCPIP_LIB
             m_IP_Status = IP_Status.IP_TCP_Active;
             NotifyRoutine();
 
-            while (true)
+            try
             {
-                // Block until a client connects.
-                m_TCP_ServerClient = m_TCP_ServerListener.AcceptTcpClient();
-                m_IP_Status = IP_Status.IP_TCP_Connected;
-                m_Message = string.Format("TCP Listen Port Connected on IP={0}, Port={1}", m_IP_Address, m_Port);
-                NotifyRoutine();
-
-                // Get a received data stream.
-                m_TCP_ServerReceiveStream = m_TCP_ServerClient.GetStream();
-
-                // Loop to receive all the data sent by the client.
-                while ((i = m_TCP_ServerReceiveStream.Read(m_ReceiveBuffer, 0, m_ReceiveBuffer.Length)) != 0)
+                while (true)
                 {
-                    // Translate data bytes to a ASCII string.
-                    theResult = System.Text.Encoding.ASCII.GetString(m_ReceiveBuffer, 0, i);
-
-                    // Report to the NAR/SCR from here; as these thread run independently.
-                    if (m_ReceiveRoutine != null)
-                        m_ReceiveRoutine(theResult);
-                }
-                    m_IP_Status = IP_Status.IP_TCP_Active;
-
-                    // Shutdown and end connection
-                    m_TCP_ServerClient.Close();
-                    m_TCP_ServerListener.Stop();
-                    m_Message = string.Format("TCP Listen Port Disconnected");
+                    // Block until a client connects.
+                    m_TCP_ServerClient = m_TCP_ServerListener.AcceptTcpClient();
+                    m_IP_Status = IP_Status.IP_TCP_Connected;
+                    m_Message = string.Format("TCP Listen Port Connected on IP={0}, Port={1}", m_IP_Address, m_Port);
                     NotifyRoutine();
-                    break;
+
+                    // Get a received data stream.
+                    m_TCP_ServerReceiveStream = m_TCP_ServerClient.GetStream();
+
+                    // Loop to receive all the data sent by the client.
+                    while ((i = m_TCP_ServerReceiveStream.Read(m_ReceiveBuffer, 0, m_ReceiveBuffer.Length)) != 0)
+                    {
+                        // Translate data bytes to a ASCII string.
+                        theResult = System.Text.Encoding.ASCII.GetString(m_ReceiveBuffer, 0, i);
+
+                        // Report to the NAR/SCR from here; as these thread run independently.
+                        if (m_ReceiveRoutine != null)
+                            m_ReceiveRoutine(theResult);
+                    }
+                        m_IP_Status = IP_Status.IP_TCP_Active;
+
+                        // Shutdown and end connection
+                        m_TCP_ServerClient.Close();
+                        m_TCP_ServerListener.Stop();
+                        m_Message = string.Format("TCP Listen Port Disconnected");
+                        NotifyRoutine();
+                        break;
+                }
+            }
+            catch (SocketException)
+            {
+                // Stop() closed the listener while it waited for a client.
+            }
+            catch (System.IO.IOException)
+            {
+                // Stop() aborted the thread while it read the client's data.
             }
         }
         public void Send(string theString)

@@ -20,7 +20,7 @@ namespace GUI_LIB {
 		// notes
 		// Control: Label, TextBox, ComboBox, CheckBox, Button
 
-		private static System.Drawing.Size m_CurrentSize = new System.Drawing.Size(0, 0);
+		private static Dictionary<TextBox, System.Drawing.Size> m_CurrentSize = new Dictionary<TextBox, System.Drawing.Size>(); //each text box's size before it expanded
 
 		/*============================================================================================================================*/
 		//Control ShortCut
@@ -69,10 +69,12 @@ namespace GUI_LIB {
 					if (String.Empty != theData) System.Windows.Forms.Clipboard.SetText(theData);
 					break;
 				case 'V':
+					if (aTextBox.ShortcutsEnabled) break; //the text box pasted on key down
 					theData = System.Windows.Forms.Clipboard.GetText();
 					aTextBox.SelectedText = theData;
 					break;
 				case 'X':
+					if (aTextBox.ShortcutsEnabled) break; //the text box cut on key down
 					System.Windows.Forms.Clipboard.Clear();
 					theData = aTextBox.SelectedText;
 					if (String.Empty != theData) System.Windows.Forms.Clipboard.SetText(theData);
@@ -96,10 +98,12 @@ namespace GUI_LIB {
 					if (String.Empty != theData) System.Windows.Forms.Clipboard.SetText(aComboBox.SelectedText);
 					break;
 				case 'V':
+					if (aComboBox.DropDownStyle != ComboBoxStyle.DropDownList) break; //its edit box pasted on key down
 					theData = System.Windows.Forms.Clipboard.GetText();
 					aComboBox.SelectedText = theData;
 					break;
 				case 'X':
+					if (aComboBox.DropDownStyle != ComboBoxStyle.DropDownList) break; //its edit box cut on key down
 					System.Windows.Forms.Clipboard.Clear();
 					theData = aComboBox.SelectedText;
 					if (String.Empty != theData) System.Windows.Forms.Clipboard.SetText(theData);
@@ -143,9 +147,9 @@ namespace GUI_LIB {
 		//First state is the expanded state, second state is the minimized state
 		public static void ResizeTextBox(ref TextBox theTextBox, bool isExpanded = false) {
 			if (isExpanded == false) {
-				theTextBox.Size = m_CurrentSize;
+				if (m_CurrentSize.ContainsKey(theTextBox)) theTextBox.Size = m_CurrentSize[theTextBox];
 			} else {
-				m_CurrentSize = theTextBox.Size;
+				m_CurrentSize[theTextBox] = theTextBox.Size;
 				int numLines = theTextBox.Lines.Count();
 				if (numLines <= 1) numLines = 1;
 

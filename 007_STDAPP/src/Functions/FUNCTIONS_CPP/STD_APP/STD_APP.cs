@@ -2010,7 +2010,7 @@ namespace STD_APP
 			foreach(string TheIndex in theCriticalFileElements)
 			{
 				string ThePattern					= Globals.ConfigFile.GetParameter(C_Section_CriticalFiles,TheIndex);
-				string[] Files						= System.IO.Directory.GetFiles(Globals.Directory,ThePattern);
+				string[] Files						= System.IO.Directory.GetFiles(theFullDirectory,ThePattern);
 				foreach(string theFileAndPath in Files)
 				{
 					string theFileName				= System.IO.Path.GetFileName(theFileAndPath);
