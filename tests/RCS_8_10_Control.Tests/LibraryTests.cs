@@ -189,7 +189,6 @@ namespace RCS_8_10_Control.Tests
       xPlain.Start();
       int xEmpty = 0;
       TCP_Client xLeft = new TCP_Client("127.0.0.1", ((IPEndPoint)xPlain.LocalEndpoint).Port, x => { if (x == "") Interlocked.Increment(ref xEmpty); return 0; });
-      xLeft.NotifyRoutine = () => { };
       xLeft.Start();
       xPlain.AcceptTcpClient().Close();
       xPlain.Stop();
@@ -418,11 +417,8 @@ namespace RCS_8_10_Control.Tests
       // EACH TEXT BOX COLLAPSES BACK TO ITS OWN SIZE; ONE NEVER EXPANDED KEEPS ITS SIZE
       TextBox xFirst = new TextBox();
       TextBox xSecond = new TextBox();
-      foreach (TextBox xBox in new TextBox[] { xFirst, xSecond })
-      {
-        xBox.Multiline = true;
-        xBox.Lines = new string[] { "one", "two", "three" };
-      }
+      xFirst.Multiline = true;
+      xFirst.Lines = new string[] { "one", "two", "three" };
       xFirst.Size = new Size(100, 20);
       xSecond.Size = new Size(200, 30);
       GUI.ResizeTextBox(ref xFirst, false);
