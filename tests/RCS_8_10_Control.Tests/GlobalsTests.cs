@@ -1,4 +1,4 @@
-// The rules the jobs rest on in 004_GLOBALS: the settings file (INICFG_LIB.IniConfigFile) and the
+// The rules the jobs rest on in GLOBALS: the settings file (INICFG_LIB.IniConfigFile) and the
 // journal (JRNL_LIB.Journal).
 using System;
 using System.Collections;
