@@ -8,7 +8,7 @@ namespace CONV_LIB
     public static string LF_to_CRLF(string theString)
     {
       string sOut = "";
-      int icr, idata;
+      int icr, ilf;
       int ipos = 0;
       if(theString != null)
         {
@@ -16,28 +16,28 @@ namespace CONV_LIB
         while(true)
           {
           icr = theString.IndexOf('\r', ipos);
-          idata = theString.IndexOf('\n', ipos);
+          ilf = theString.IndexOf('\n', ipos);
           if(icr < 0)
             {
-            if(idata < 0)
+            if(ilf < 0)
               {
               sOut += theString.Substring(ipos);
               break;
               }
-            sOut += theString.Substring(ipos, idata - ipos) + "\r\n";
-            ipos = idata + 1;
+            sOut += theString.Substring(ipos, ilf - ipos) + "\r\n";
+            ipos = ilf + 1;
             }
           else
             {
-            if(idata < 0)
+            if(ilf < 0)
               {
               sOut += theString.Substring(ipos, icr - ipos);
               ipos = icr + 1;;
               }
-            else if(idata < icr)
+            else if(ilf < icr)
               {
-              sOut += theString.Substring(ipos, idata - ipos) + "\r\n";
-              ipos = idata + 1;
+              sOut += theString.Substring(ipos, ilf - ipos) + "\r\n";
+              ipos = ilf + 1;
               }
             else
               {
@@ -434,25 +434,25 @@ namespace CONV_LIB
 
     public static Int64 Convert_10HZ_to_1HZ(string theNumericString, double theDefault = 0)
       {
-      Int64 sgOut = 0;
+      Int64 iOut = 0;
       double dValue = 0.0;
 
       if(theNumericString == null)
         {
-        sgOut = (Int64) theDefault;
+        iOut = (Int64) theDefault;
         }
       else
         {
         if(!Double.TryParse(theNumericString, out dValue))
           {
-          sgOut = (Int64) theDefault;
+          iOut = (Int64) theDefault;
           }
         else
           {
-          sgOut = (Int64) (10.0 * dValue);
+          iOut = (Int64) (10.0 * dValue);
           }
         }
-      return (sgOut);
+      return (iOut);
       }
 
     public static string CamelCase(string theString)

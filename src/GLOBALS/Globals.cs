@@ -46,8 +46,6 @@ namespace GLOBALS {
 			set { m_Journal = value; }
 		}
 
-		private JRNL_LIB.Journal mm_Journal;
-
 
 		public string Directory {
 

@@ -167,7 +167,6 @@ namespace STD_APP
 		// =======================
 		// = [URL] Sub-Section = BEGIN =
 		// =======================
-		#region e
 		#region [URL]
 
 		// Note that URLs can have several forms:
@@ -186,7 +185,6 @@ namespace STD_APP
 		public const string C_LOTW_PASSWORD					= "LOTW.PASSWORD";
 
 #endregion
-		#endregion
 		// =======================
 		// = [URL] Section = END =
 		// =======================

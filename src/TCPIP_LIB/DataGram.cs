@@ -25,18 +25,18 @@ namespace TCPIP_LIB
         }
         public DataGram(byte[] theBuffer)
         {
-            int sl;
-            int ml;
+            int theNameLength;
+            int theMessageLength;
 
             m_Command = (DataGramCommand)BitConverter.ToInt32(theBuffer, 0);
-            sl = BitConverter.ToInt32(theBuffer, 4);
-            ml = BitConverter.ToInt32(theBuffer, 8);
-            if(sl>0)
-                m_Name = Encoding.UTF8.GetString(theBuffer, 12, sl);
+            theNameLength = BitConverter.ToInt32(theBuffer, 4);
+            theMessageLength = BitConverter.ToInt32(theBuffer, 8);
+            if(theNameLength>0)
+                m_Name = Encoding.UTF8.GetString(theBuffer, 12, theNameLength);
             else
                 m_Name = null;
-            if(ml>0)
-                m_Message = Encoding.UTF8.GetString(theBuffer, (12+sl), ml);
+            if(theMessageLength>0)
+                m_Message = Encoding.UTF8.GetString(theBuffer, (12+theNameLength), theMessageLength);
             else
                 m_Message = null;
         }

@@ -22,12 +22,12 @@ namespace TCPIP_LIB
 
         #endregion
 
-        private bool m_PortSharingtEnabled = true;
+        private bool m_PortSharingEnabled = true;
         private bool m_BroadcastEnabled = true;
 
         public UDP_XCVR_GROUP(string theXMTR_Address_List, string theRCVR_Port_List, ReceiveRoutine theReceiveRoutine, bool isPortSharingEnabled = true, bool isBroadcastEnabled = true)
         {
-            m_PortSharingtEnabled = isPortSharingEnabled;
+            m_PortSharingEnabled = isPortSharingEnabled;
             m_BroadcastEnabled = isBroadcastEnabled;
 
             // xmtr array and rcvr array
@@ -92,7 +92,7 @@ namespace TCPIP_LIB
                         currentPort = 0; // cannot create port;
                         MessageBox.Show(string.Format("HFAUTO:\r\nPort Number[{0}] = {1} is Invalid, Change Configuration File", i, Receiver_Port_List[i]));
                     }
-                    m_RCVR[i] = new UDP_RCVR(currentIPADDR, currentPort, theReceiveRoutine, m_PortSharingtEnabled, m_BroadcastEnabled);
+                    m_RCVR[i] = new UDP_RCVR(currentIPADDR, currentPort, theReceiveRoutine, m_PortSharingEnabled, m_BroadcastEnabled);
                 }
             }
         }
@@ -135,7 +135,7 @@ namespace TCPIP_LIB
                     {
                         currentPort = 0; // cannot create port;
                     }
-                    m_XMTR[i] = new UDP_XMTR(currentIPADDR, currentPort, m_PortSharingtEnabled, m_BroadcastEnabled);
+                    m_XMTR[i] = new UDP_XMTR(currentIPADDR, currentPort, m_PortSharingEnabled, m_BroadcastEnabled);
                 }
             }
         }
