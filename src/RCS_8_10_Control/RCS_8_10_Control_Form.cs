@@ -60,9 +60,9 @@ namespace RCS_8_10_Control
     private const int     C_Color_Trace           = 15;
     private const int     C_Color_None            = 0;
     private const int     C_Color_Alpha           = C_Color_Mild / 2;
-    private Color         C_Color_Background_Green= Color.FromArgb(C_Color_Alpha, C_Color_None,  C_Color_Full,0);
-    private Color         C_Color_Background_Red  = Color.FromArgb(C_Color_Alpha, C_Color_Full,  C_Color_None,0);
-    private Color         C_Color_Background_Yellow  = Color.FromArgb(C_Color_Alpha, C_Color_Full,  C_Color_Full, 0); 
+    private Color         C_Color_Background_Green= Color.FromArgb(C_Color_Alpha, C_Color_None,  C_Color_Full,C_Color_None);
+    private Color         C_Color_Background_Red  = Color.FromArgb(C_Color_Alpha, C_Color_Full,  C_Color_None,C_Color_None);
+    private Color         C_Color_Background_Yellow  = Color.FromArgb(C_Color_Alpha, C_Color_Full,  C_Color_Full, C_Color_None); 
     private Color         C_Color_Background_Blue = Color.FromArgb(C_Color_Alpha, C_Color_None,  C_Color_None, C_Color_Full);
 
     // A N T E N N A   L A B E L S

@@ -615,7 +615,7 @@ namespace STD_APP
 			//      Days = 7
 			//      Count = 1000
 			string[] Items = theActionItem.Split(',');
-			switch((int)Items.Length)
+			switch(Items.Length)
 			{
 			case 6:
 				Action		= Items[0];
@@ -2149,7 +2149,7 @@ namespace STD_APP
 		 * =============================
 		 */
 		static public Point ForceFormOnScreen(System.Drawing.Point thePoint,
-			int theDefault_X_Location = 10, int theDefault_Y_Location = 10)
+			int theDefault_X_Location = C_Default_PositionX, int theDefault_Y_Location = C_Default_PositionY)
 		{
 			System.Drawing.Point out_point = new System.Drawing.Point(0,0);
 			string out_string = "";

@@ -24,8 +24,8 @@ namespace TCPIP_LIB {
 
         
         
-        private byte[] m_TransmitBuffer = new byte[4096];
-        private byte[] m_ReceiveBuffer = new byte[4096];
+        private byte[] m_TransmitBuffer = new byte[c_TransmitBufferSize];
+        private byte[] m_ReceiveBuffer = new byte[c_ReceiveBufferSize];
 
         private NetworkStream m_ClientNetworkStream;
 
@@ -131,7 +131,7 @@ namespace TCPIP_LIB {
             string theMessage;
             int theBytesRead;
 
-            m_ReceiveBuffer = new byte[4096];
+            m_ReceiveBuffer = new byte[c_ReceiveBufferSize];
             while (true) {           
                 try {
                     theBytesRead = m_ClientNetworkStream.Read(m_ReceiveBuffer,0,m_ReceiveBuffer.Length);

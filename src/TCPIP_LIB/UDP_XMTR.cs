@@ -88,7 +88,7 @@ namespace TCPIP_LIB
             m_Socket.EnableBroadcast = m_BroadcastEnabled;
 
             m_IPEndPoint = new IPEndPoint(IPAddress.Parse(m_IP_Address), m_Port);
-            m_EndPoint = (EndPoint)(m_IPEndPoint);
+            m_EndPoint = m_IPEndPoint;
             m_IP_Status = IP_Status.IP_UDP_Active;
 
             bool xx1 = m_Socket.ExclusiveAddressUse;
