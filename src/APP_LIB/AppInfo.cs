@@ -80,7 +80,6 @@ namespace APP_LIB
                 }
                 else
                 {
-                    string theValue = thePathParts[thePathUpperBound];
                     for (int j=0; j<=thePathUpperBound; j++)
                         theWorkingDirectory = theWorkingDirectory + thePathParts[j] + "\\";
                     theWorkingDirectory = theWorkingDirectory.Trim('\\');
@@ -261,7 +260,6 @@ namespace APP_LIB
             foreach (var theExecutable in theExecutables)
             {
                 string theExecutableInfo = GetExecutableFileInfo(theExecutable.ToString());
-                string theTrimmedExecutableInfo = ShowFileVersionInfo(theExecutableInfo, new string[] {});
                 ArrayList theCurrentMaxFieldLengths = GetFieldLengths(theExecutableInfo, new string[] {});
                 GetMaxFieldLengths(ref theMaximumFieldLengths, theCurrentMaxFieldLengths);
             }
@@ -269,7 +267,6 @@ namespace APP_LIB
             foreach (var theExecutable in theExecutables)
             {
                 string theExecutableInfo = GetExecutableFileInfo(theExecutable.ToString());
-                string theTrimmedExecutableInfo = ShowFileVersionInfo(theExecutableInfo, new string[] { });
                 ArrayList theDataFields = GetSelectedFieldValues(theExecutableInfo, new string[] { });
                 theInfo += DisplayDataLine(ref theDataFields, ref theMaximumFieldLengths);
             }

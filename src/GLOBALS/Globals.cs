@@ -101,7 +101,6 @@ namespace GLOBALS {
 						xDirectories = new string[0];
 					}
 
-					int xCount = xDirectories.GetLength(0);
 					foreach (string xSubdirectory in xDirectories) {
 						if (xSubdirectory != theDownDirectoryLimit) xFilePath = FindFile(theFilename, xSubdirectory, theDownDirectoryLimit, theDirectory, theStopLimit - 1);
 						if (xFilePath.Length > 0) {

@@ -397,9 +397,7 @@ namespace GUI_LIB {
 
 		public static String GetSelectedLine(RichTextBox theRichTextBox) {
 			String aString;
-			String aSelectedText = theRichTextBox.SelectedText;
 			int aStartIndex = theRichTextBox.SelectionStart;
-			int aSelectionLength = theRichTextBox.SelectionLength;
 			int aPosition1, aPosition2;
 			int i = aStartIndex;
 			while (i > 0) {
@@ -429,11 +427,6 @@ namespace GUI_LIB {
 			System.Drawing.Point aLocation = theControls[0].Location;
 			for (int i = 0; i <= theControls.GetUpperBound(0); i++) {
 				Control aControl = theControls[i];
-				string aName = aControl.Name;
-				string aText = aControl.Text;
-				System.Drawing.Point aLocationX = aControl.Location;
-				System.Drawing.Size aSize = aControl.Size;
-				bool isVisible = aControl.Visible;
 				//Control Positioning
 				if (aControl.Visible) {
 					aControl.Location = aLocation;
@@ -467,7 +460,6 @@ namespace GUI_LIB {
 			Size aLabelSize = TextRenderer.MeasureText(aLabel.Text, aLabel.Font);
 			aLabel.ClientSize = aLabelSize;
 			Size aFormTextSize1 = TextRenderer.MeasureText(aForm.Text, aWindowComboBoxFont);
-			Size aFormTextSize2 = TextRenderer.MeasureText(aForm.Text, aForm.Font);
 
 			Size aFormSpace = new Size(70, 50); //margins
 			aFormSpace.Width +=  aFormTextSize1.Width;
