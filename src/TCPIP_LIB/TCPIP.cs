@@ -45,7 +45,6 @@ namespace TCPIP_LIB
             IPAddress Address;
             byte[] Bytes;
             AddressFamily AF;
-            string SS;
 
             IPAddress EligibleAddress;
             int i;
@@ -60,7 +59,6 @@ namespace TCPIP_LIB
             {
                 Address = Addresses[i];
                 Bytes = Address.GetAddressBytes();
-                SS = Address.ToString();
                 AF = Address.AddressFamily;
                 if (AF == AddressFamily.InterNetwork)
                 {
@@ -83,7 +81,6 @@ namespace TCPIP_LIB
             IPAddress Address;
             byte[] Bytes;
             AddressFamily AF;
-            string SS;
 
             IPAddress EligibleAddress;
             int i;
@@ -98,7 +95,6 @@ namespace TCPIP_LIB
             {
                 Address = Addresses[i];
                 Bytes = Address.GetAddressBytes();
-                SS = Address.ToString();
                 AF = Address.AddressFamily;
                 if (AF == AddressFamily.InterNetworkV6)
                 {
@@ -256,8 +252,7 @@ namespace TCPIP_LIB
         public static string DisplayDataGram(ref byte[] theReceiveBuffer)
         {
             DataGram MsgRcvd = new DataGram(theReceiveBuffer);
-            string st = string.Format("Command={0}, Name={1}, Message={2}\r\n", MsgRcvd.m_Command, MsgRcvd.m_Name, MsgRcvd.m_Message);
-            return st; 
+            return string.Format("Command={0}, Name={1}, Message={2}\r\n", MsgRcvd.m_Command, MsgRcvd.m_Name, MsgRcvd.m_Message);
         }
         public static string DisplayN1MM(ref byte[] theBuffer)
         {
@@ -293,8 +288,7 @@ namespace TCPIP_LIB
             i += s.Length;
 
             s = whole_xml.Substring(ii, i-ii);
-            string aa = s.Substring(0,1) + "/" + s.Substring(1);
-            s = aa;
+            s = s.Substring(0,1) + "/" + s.Substring(1);
             i = whole_xml.IndexOf(s, i);
             if (i < 0)
                 return theResult;

@@ -112,24 +112,15 @@ namespace TCPIP_LIB
                 /// same port number as other PCs
                 m_UDP_Receiver.Client.Bind(m_ReceiverIPEndPoint);
 
-                bool xx1 = m_UDP_Receiver.Client.ExclusiveAddressUse;
-                bool xx2 = false;
-                bool xx3 = m_UDP_Receiver.Client.EnableBroadcast;
-
-                object x0 = m_UDP_Receiver.Client.GetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress);
-                object x1 = m_UDP_Receiver.Client.GetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ExclusiveAddressUse);
-                object x2 = m_UDP_Receiver.Client.GetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast);
-
                 // create a background Listener thread to "Receive"
                 m_ListenerThread = new Thread(new ThreadStart(UDP_ServerReceive));
                 m_ListenerThread.Name = string.Format("UDP Listen Port {0}", m_Port);
                 m_ListenerThread.Start();
                 m_IP_Status = IP_Status.IP_UDP_Active;
             }
-            catch(Exception e)
+            catch(Exception)
             {
                 m_IP_Status = IP_Status.IP_Error;
-                string s = e.Message;
             }
             return 0;
         }
@@ -170,12 +161,8 @@ namespace TCPIP_LIB
                     }
                 }
             }
-            catch(Exception e)
+            catch(Exception)
             {
-                string s1 = e.Message;
-                string s2 = e.StackTrace;
-                string s3 = e.Source;
-
                 m_IP_Status = IP_Status.IP_Inactive;
             }
         }

@@ -91,8 +91,6 @@ namespace TCPIP_LIB
             m_EndPoint = m_IPEndPoint;
             m_IP_Status = IP_Status.IP_UDP_Active;
 
-            bool xx1 = m_Socket.ExclusiveAddressUse;
-
             return 0;
         }
         public int Stop()
@@ -104,15 +102,10 @@ namespace TCPIP_LIB
         }
         public int Send(string theMessage)
         {
-            DataGram TX = new DataGram();
-
-            string theEnhancedMessage = null;
-
             // Send any HF Buffered message
             if (theMessage.Length > 0)
             {
-                theEnhancedMessage = theMessage;
-                m_TransmitBuffer = Encoding.UTF8.GetBytes(theEnhancedMessage);
+                m_TransmitBuffer = Encoding.UTF8.GetBytes(theMessage);
                 if (m_IP_Status != IP_Status.IP_UDP_Active)
                     return (0);
                 try
