@@ -383,10 +383,9 @@ namespace RCS_8_10_Control
     private bool ConfigLoad_Section_Function()
     {
       bool retcode = true;
-      string st;
 
-      m_RCS_AntennaDisplayMethod.FromString(st    = Globals.ConfigFile.GetParameter("Function", C_Antenna_Display)); // CONVERT CONFIG FILE STRING TO ENUM REPRESENTATION
-      m_RCS_AntennaSelectionMethod.FromString(st  = Globals.ConfigFile.GetParameter("Function", C_Antenna_Selection));  // CONVERT CONFIG FILE STRING TO ENUM REPRESENTATION
+      m_RCS_AntennaDisplayMethod.FromString(Globals.ConfigFile.GetParameter("Function", C_Antenna_Display)); // CONVERT CONFIG FILE STRING TO ENUM REPRESENTATION
+      m_RCS_AntennaSelectionMethod.FromString(Globals.ConfigFile.GetParameter("Function", C_Antenna_Selection));  // CONVERT CONFIG FILE STRING TO ENUM REPRESENTATION
       RB_Update_RCS_AntennaSelectionMethod();
       RB_Update_AntennaDisplayMethod();
 
@@ -397,7 +396,6 @@ namespace RCS_8_10_Control
     private bool ConfigLoad_Section_Network()
     {
       bool retcode = true;
-      string st;
 
       // M U L T I   T R A N S M I T   A D D R E S S   O R D E R   I S   I M P O R T A N T
       m_XMTR_Address_List                     = "";
@@ -405,7 +403,7 @@ namespace RCS_8_10_Control
       ArrayList dest                          = Globals.ConfigFile.GetKeys("Network", destNamePattern);
       foreach (string item in dest)
       {
-        string text                           = st                      = Globals.ConfigFile.GetParameter("Network", item);
+        string text                           = Globals.ConfigFile.GetParameter("Network", item);
         if     (m_XMTR_Address_List         != string.Empty) m_XMTR_Address_List += " ";  // SET UP DELIMTINATED LIST
         m_XMTR_Address_List                  += text;
       }
@@ -417,7 +415,7 @@ namespace RCS_8_10_Control
       m_RCVR_Port_List                        = "";                                                           // DELIMITED LIST OF PORT NUMBERS
       foreach (string item in myPorts)
       {
-        string text                           = st                      = Globals.ConfigFile.GetParameter("Network", item);    // GRAB CURRENT PORT NUMBER
+        string text                           = Globals.ConfigFile.GetParameter("Network", item);    // GRAB CURRENT PORT NUMBER
         if     (m_RCVR_Port_List              != string.Empty) m_RCVR_Port_List += " ";     // CHECK FOR FIRST    ENTRY
         m_RCVR_Port_List                     += text;
       }
@@ -427,9 +425,9 @@ namespace RCS_8_10_Control
 
 
       // USER OPTIONS
-      m_User_CAT_Source                       = st  = Globals.ConfigFile.GetParameter("Network", C_User_CAT_Source);      // CONFIG FILE ROOT NODE NAME USER
-      m_User_XML_DocName                      = st  = Globals.ConfigFile.GetParameter("Network", C_User_XML_DocName);     // CONFIG FILE ROOT NODE NAME USER
-      m_User_XML_FreqField                    = st  = Globals.ConfigFile.GetParameter("Network", C_User_XML_FreqField);   // CONFIG FILE FREQ FIELD   NAME FREQ
+      m_User_CAT_Source                       = Globals.ConfigFile.GetParameter("Network", C_User_CAT_Source);      // CONFIG FILE ROOT NODE NAME USER
+      m_User_XML_DocName                      = Globals.ConfigFile.GetParameter("Network", C_User_XML_DocName);     // CONFIG FILE ROOT NODE NAME USER
+      m_User_XML_FreqField                    = Globals.ConfigFile.GetParameter("Network", C_User_XML_FreqField);   // CONFIG FILE FREQ FIELD   NAME FREQ
     
       m_Display_Changed = true;
       return retcode;
@@ -439,18 +437,17 @@ namespace RCS_8_10_Control
     private bool ConfigLoad_Section_Timing()
     {
       bool retcode = true;
-      string st;
 
       // TIMERS ARE IN MILLISECONDS TO ALLOW FOR VERY FAST SAMPLE RATES
-      m_PollingInterval_Command         = Conv.StringToInt32(st = Globals.ConfigFile.GetParameter("Timing", C_PollingInterval_Command), C_Default_PollingInterval_Command);    // COMMAND PERIODIC UPDATE IN MILLISEC
+      m_PollingInterval_Command         = Conv.StringToInt32(Globals.ConfigFile.GetParameter("Timing", C_PollingInterval_Command), C_Default_PollingInterval_Command);    // COMMAND PERIODIC UPDATE IN MILLISEC
       TW_CommandTimer.Value = m_PollingInterval_Command / 1000;
-      m_PollingInterval_Display         = Conv.StringToInt32(st = Globals.ConfigFile.GetParameter("Timing", C_PollingInterval_Display), C_Default_PollingInterval_Display);    // DISPLAY PERIODIC UPDATE IN MILLISEC
-      m_PollingInterval_Status          = Conv.StringToInt32(st = Globals.ConfigFile.GetParameter("Timing", C_PollingInterval_Status), C_Default_PollingInterval_Status);     // STATUS  PERIODIC UPDATE IN MILLISEC
+      m_PollingInterval_Display         = Conv.StringToInt32(Globals.ConfigFile.GetParameter("Timing", C_PollingInterval_Display), C_Default_PollingInterval_Display);    // DISPLAY PERIODIC UPDATE IN MILLISEC
+      m_PollingInterval_Status          = Conv.StringToInt32(Globals.ConfigFile.GetParameter("Timing", C_PollingInterval_Status), C_Default_PollingInterval_Status);     // STATUS  PERIODIC UPDATE IN MILLISEC
 
       //  TIME OUTS ARE IN MILLISECONDS, COUNTED IN DISPLAY INTERVALS
-      m_Timeout_CAT                     = Conv.StringToInt32(st = Globals.ConfigFile.GetParameter("Timing", C_Timeout_CAT), C_Default_Timeout_CAT) / m_PollingInterval_Display;       // CAT TIMEOUT IN MILLISEC
-      m_Timeout_ATU                     = Conv.StringToInt32(st = Globals.ConfigFile.GetParameter("Timing", C_Timeout_ATU), C_Default_Timeout_ATU) / m_PollingInterval_Display;       // ATU TIMEOUT IN MILLISEC
-      m_Timeout_UDP                     = Conv.StringToInt32(st = Globals.ConfigFile.GetParameter("Timing", C_Timeout_UDP), C_Default_Timeout_UDP) / m_PollingInterval_Display;       // UDP TIMEOUT IN MILLISEC
+      m_Timeout_CAT                     = Conv.StringToInt32(Globals.ConfigFile.GetParameter("Timing", C_Timeout_CAT), C_Default_Timeout_CAT) / m_PollingInterval_Display;       // CAT TIMEOUT IN MILLISEC
+      m_Timeout_ATU                     = Conv.StringToInt32(Globals.ConfigFile.GetParameter("Timing", C_Timeout_ATU), C_Default_Timeout_ATU) / m_PollingInterval_Display;       // ATU TIMEOUT IN MILLISEC
+      m_Timeout_UDP                     = Conv.StringToInt32(Globals.ConfigFile.GetParameter("Timing", C_Timeout_UDP), C_Default_Timeout_UDP) / m_PollingInterval_Display;       // UDP TIMEOUT IN MILLISEC
 
       return retcode;
     }
@@ -1080,8 +1077,6 @@ namespace RCS_8_10_Control
     #region --- DECODE NETWORK MESSAGES ---
     private int Receive_UDP_Data(string theUDP_Packet)
     {
-      string st = "";
-
       // PROCESS HFAUTO COMMAND FROM DXA
       if (theUDP_Packet.Contains("<HFAUTO"))
       {
@@ -1090,10 +1085,9 @@ namespace RCS_8_10_Control
       else if (theUDP_Packet.Contains("<RCS_STATUS"))
       {
         // DON'T SHOW THE PACKET UNLESS IT HAS CHANGED
-        st = theUDP_Packet;
-        if (st != m_RX_Packet) 
+        if (theUDP_Packet != m_RX_Packet) 
         {
-          m_RX_Packet = st;
+          m_RX_Packet = theUDP_Packet;
           m_Display_Changed = true;
         }
         if (m_PreviousRelayStatusPacket != theUDP_Packet)

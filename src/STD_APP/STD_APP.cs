@@ -1684,7 +1684,6 @@ namespace STD_APP
 		public virtual bool ConfigLoad_Section_Display_FormLocation()
 		{
 			bool out_value = true;
-			string tmpString;
 			System.Drawing.Point tmpPoint = new System.Drawing.Point(C_Default_PositionX,C_Default_PositionY);
 
 			//  Read Legacy Format First
@@ -1722,8 +1721,8 @@ namespace STD_APP
 			{
 				//  FormLocation - Older Format Parameters Not Found
 				//  FormLocation - Convert Parameters
-				tmpPoint.X = Conv.StringToInt32(tmpString = Globals.ConfigFile.GetParameter("Display",C_FormLocationX),C_Default_PositionX);
-				tmpPoint.Y = Conv.StringToInt32(tmpString = Globals.ConfigFile.GetParameter("Display",C_FormLocationY),C_Default_PositionY);
+				tmpPoint.X = Conv.StringToInt32(Globals.ConfigFile.GetParameter("Display",C_FormLocationX),C_Default_PositionX);
+				tmpPoint.Y = Conv.StringToInt32(Globals.ConfigFile.GetParameter("Display",C_FormLocationY),C_Default_PositionY);
 			}
 
 			//  Make Point is Valid (Visible)
@@ -1855,9 +1854,7 @@ namespace STD_APP
 			bool out_value           = true;
 
 			//  Retention Enforced = Yes or No
-			string strLogRetentionEnforced;
-			bool tmpLogRetentionEnforced = Conv.StringToBoolean(strLogRetentionEnforced = Globals.ConfigFile.GetParameter(C_Section_Logging,C_LogRetentionEnforced),C_Default_LogRetentionEnforced,"YES,TRUE,1","NO,FALSE,0");
-			m_LogRetentionIsEnforced = tmpLogRetentionEnforced;
+			m_LogRetentionIsEnforced = Conv.StringToBoolean(Globals.ConfigFile.GetParameter(C_Section_Logging,C_LogRetentionEnforced),C_Default_LogRetentionEnforced,"YES,TRUE,1","NO,FALSE,0");
 			Globals.ConfigFile.SetParameter(C_Section_Logging,C_LogRetentionEnforced,Conv.BooleanToString(m_LogRetentionIsEnforced,"YES","NO"),"",41);
 
 			return(out_value);
