@@ -1396,7 +1396,7 @@ namespace RCS_8_10_Control
       DisplayStatusError(displayMethod, displayStatus);
     }
 
-    private void LB_AvailableAntennas_SelectedValueChanged(object sender, EventArgs e)
+    private void CB_AvailableAntennas_SelectedValueChanged(object sender, EventArgs e)
     {
       int inx = CB_AvailableAntennas.SelectedIndex;
       if (inx >= 0)
@@ -1857,7 +1857,7 @@ private void InitializeComponent() {
             this.CB_AvailableAntennas.Size = new System.Drawing.Size(140, 21);
             this.CB_AvailableAntennas.TabIndex = 23;
             this.toolTip1.SetToolTip(this.CB_AvailableAntennas, "List of Available Antennas");
-            this.CB_AvailableAntennas.SelectedValueChanged += new System.EventHandler(this.LB_AvailableAntennas_SelectedValueChanged);
+            this.CB_AvailableAntennas.SelectedValueChanged += new System.EventHandler(this.CB_AvailableAntennas_SelectedValueChanged);
             // 
             // L_AvailableAntennas
             // 
