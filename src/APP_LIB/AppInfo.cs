@@ -3,6 +3,7 @@ using System.Linq;
 using System.Collections;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 
@@ -152,7 +153,7 @@ namespace APP_LIB
             string[] theFields = (theSelectedFields.Count() > 0) ?
                 theSelectedFields :
                 new string[] { "InternalName", "ProductVersion", "BuildDTG", "CompanyName" };
-            string[] theInfo = theFileVersionInfo.Split(new char[] { ',' });
+            string[] theInfo = Regex.Split(theFileVersionInfo, @",(?=\w+=)");   // Split before each field name: a comma in a value stays.
             string theSelectedFieldInfo = "";
             foreach (var theInfoItem in theInfo)
             {
@@ -170,7 +171,7 @@ namespace APP_LIB
             string[] theFields = (theSelectedFields.Count() > 0) ?
                 theSelectedFields :
                 new string[] { "InternalName", "ProductVersion", "BuildDTG", "CompanyName" };
-            string[] theInfo = theFileVersionInfo.Split(new char[] { ',' });
+            string[] theInfo = Regex.Split(theFileVersionInfo, @",(?=\w+=)");   // Split before each field name: a comma in a value stays.
             foreach (var theField in theFields)
             {
                 foreach (var theInfoItem in theInfo)
@@ -193,7 +194,7 @@ namespace APP_LIB
             string[] theFields = (theSelectedFields.Count() > 0) ?
                 theSelectedFields :
                 new string[] { "InternalName", "ProductVersion", "BuildDTG", "CompanyName" };
-            string[] theInfo = theFileVersionInfo.Split(new char[] { ',' });
+            string[] theInfo = Regex.Split(theFileVersionInfo, @",(?=\w+=)");   // Split before each field name: a comma in a value stays.
             foreach (var theField in theFields)
             {
                 foreach (var theInfoItem in theInfo)
@@ -257,6 +258,8 @@ namespace APP_LIB
             // Obtain list of candidate executable modules.
             ArrayList theExecutables = GetExecutableFiles();
             ArrayList theMaximumFieldLengths = new ArrayList();
+            foreach (var theHeaderField in theHeaderFields)
+                theMaximumFieldLengths.Add(theHeaderField.ToString().Length);
             foreach (var theExecutable in theExecutables)
             {
                 string theExecutableInfo = GetExecutableFileInfo(theExecutable.ToString());

@@ -547,6 +547,13 @@ namespace RCS_8_10_Control.Tests
       Assert.Equal("Station   RCS.exe  \r\n", AppInfo.DisplayDataLine(ref xValues, ref xLengths));
       ArrayList xShort = new ArrayList { 9 };
       Assert.Equal("\r\n", AppInfo.DisplayDataLine(ref xValues, ref xShort));
+
+      // A COMMA IN A VALUE STAYS IN IT
+      const string C_Commas = "ProductVersion=1, 0, 0, 1,CompanyName=Station, Inc.";
+      string[] xFields = { "ProductVersion", "CompanyName" };
+      Assert.Equal("ProductVersion=1, 0, 0, 1\r\nCompanyName=Station, Inc.\r\n", AppInfo.ShowFileVersionInfo(C_Commas, xFields));
+      Assert.Equal(new ArrayList { 10, 13 }, AppInfo.GetFieldLengths(C_Commas, xFields));
+      Assert.Equal(new ArrayList { "1, 0, 0, 1", "Station, Inc." }, AppInfo.GetSelectedFieldValues(C_Commas, xFields));
     }
 
     [Fact]
