@@ -381,6 +381,7 @@ namespace GUI_LIB {
 			int aLength = theData.Length;
 			int aLimit = aLength * theTailPercentage / 100;
 			int aPosition = theData.IndexOf('\n', aLimit);
+			if (aPosition < 0) aPosition = aLimit;	//No Newline After the Cut: Keep the Tail From There
 			aBuffer = theData.Substring(aPosition);
 			return aBuffer;
 		}
@@ -470,6 +471,9 @@ namespace GUI_LIB {
 			aForm.Height = Math.Max(aForm.Height, aFormSpace.Height);
 
 			aForm.ShowDialog();
+			aForm.Dispose();
+			aWindowComboBoxFont.Dispose();
+			aFormControlFont.Dispose();
 		}
 	}
 }

@@ -436,6 +436,7 @@ namespace RCS_8_10_Control.Tests
       Assert.Equal("K1ABC", GUI.GetPatternInString("call=K1ABC;", "call", @"call=(?<call>\w+)"));
       Assert.Equal("", GUI.GetPatternInString("none", "call", @"call=(?<call>\w+)"));
       Assert.Equal("\nline3\nline4", GUI.LimitTextDisplaySize("line1\nline2\nline3\nline4", 50));
+      Assert.Equal("line2", GUI.LimitTextDisplaySize("line1\nline2", 60));
 
       RichTextBox xBox = new RichTextBox();
       xBox.Text = "one\ntwo\nthree";
