@@ -466,6 +466,7 @@ namespace RCS_8_10_Control
     private bool ConfigLoad_Section_Frequencies()
     {
       bool retcode = true;
+      bool allValid = true;                                                 // EVERY ENTRY VALID
       string data;
       char[] charsEquals                = {'='};
       char[] charsDashComma             = {'-', ','};
@@ -517,8 +518,9 @@ namespace RCS_8_10_Control
             
             if (retcode) m_BandSegments.Add(element);
         }
+        allValid &= retcode;
       }
-      return retcode;
+      return allValid;
     }
     private bool ConfigLoad_Section_Buttons()
     {
@@ -639,6 +641,8 @@ namespace RCS_8_10_Control
 
         case "Timing":
           ConfigLoad_Section_Timing();
+          m_Timer_Display.Interval = m_PollingInterval_Display;
+          m_Timer_Status.Interval  = m_PollingInterval_Status;
           break;
         case "Options":
         case "Function":
@@ -1077,6 +1081,11 @@ namespace RCS_8_10_Control
     #region --- DECODE NETWORK MESSAGES ---
     private int Receive_UDP_Data(string theUDP_Packet)
     {
+      if (InvokeRequired)                                                   // ON THE FORM'S THREAD: ITS TIMERS USE WHAT A PACKET SETS
+      {
+        BeginInvoke((Func<string, int>)Receive_UDP_Data, theUDP_Packet);
+        return 0;
+      }
       // PROCESS HFAUTO COMMAND FROM DXA
       if (theUDP_Packet.Contains("<HFAUTO"))
       {

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -29,6 +30,11 @@ namespace RCS_8_10_Control.Tests
     {
       return Harness.WaitFor(() => Harness.Text(theForm, "L_ATU_FREQ") == "ATU FREQ=" + theKHz.ToString("N3")
         && Harness.Text(theForm, "L_BAND_SEGMENT") == "Band=" + theBand);
+    }
+
+    private static object Field(Form theForm, string theName)
+    {
+      return typeof(RCS_8_10_Control_Form).GetField(theName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(theForm);
     }
 
     // HFAUTO HEARD, THEN THE USER CHECKS AUTO
@@ -72,6 +78,12 @@ namespace RCS_8_10_Control.Tests
         Assert.Equal("Peak=5", Harness.Text(xForm, "L_ATU_PWR_PEAK"));
         Assert.Equal("Pmax=1000", Harness.Text(xForm, "L_ATU_PWR_MAX"));
         Assert.Equal("SWR=" + 1.5.ToString("N2"), Harness.Text(xForm, "L_ATU_SWR"));
+
+        // WHILE THE FORM'S THREAD IS BUSY A PACKET CHANGES NOTHING ITS TIMERS READ; THEN IT DOES
+        xPeer.SendHFAUTO(7100000, "REMOTE", 0, "Longwire", "40m");
+        System.Threading.Thread.Sleep(500);
+        Assert.Equal(14100000L, Field(xForm, "m_ATU_Frequency"));
+        Assert.True(Shows(xForm, "L_ATU_ANT", "Antenna=Longwire"));
 
         // NO PACKETS FOR Timeout.ATU
         Assert.True(Shows(xForm, "L_ATU_STATUS", "ATU=NOT AVAILABLE"));
@@ -209,8 +221,10 @@ namespace RCS_8_10_Control.Tests
         string xIni = Harness.IniPath(BASIC_APP.BasicApp.Globals.Directory);
         File.WriteAllText(xIni, File.ReadAllText(xIni)
           .Replace("Longwire=SW1=4,SW2=0", "Longwire=SW1=4,SW2=0\nYagi-30m=SW1=5,SW2=0")
-          .Replace("20m=14000-14350=", "30m=10100-10150=Yagi-30m\n20m=14000-14100="));
+          .Replace("20m=14000-14350=", "30m=10100-10150=Yagi-30m\n20m=14000-14100=")
+          .Replace("Polling.Status=200", "Polling.Status=300"));
         Assert.True(Harness.WaitFor(() => Array.IndexOf(Items(xForm), "Yagi-30m") >= 0, 3000));
+        Assert.True(Harness.WaitFor(() => ((Timer)Field(xForm, "m_Timer_Status")).Interval == 300, 3000));
 
         xPeer.SendHFAUTO(10120000);
         Assert.True(xPeer.WaitFor("<RCS_CMD><SW1>5</SW1><SW2>0</SW2></RCS_CMD>"));
