@@ -117,7 +117,9 @@ namespace TCPIP_LIB
 
             theIPEndpoint = new IPEndPoint(0, 0);
 
-            int i = theIPEndpointAddressAndPort.IndexOf(':');
+            int i = theIPEndpointAddressAndPort.LastIndexOf(':');
+            if (i > theIPEndpointAddressAndPort.IndexOf(':') && !theIPEndpointAddressAndPort.Contains("]:"))
+                i = -1; // an IPv6 address without a port; with one it is "[address]:port"
             if (i < 0)
             {
                 theIPString = theIPEndpointAddressAndPort;

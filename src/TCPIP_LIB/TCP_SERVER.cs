@@ -154,6 +154,8 @@ namespace TCPIP_LIB
         {
             if(m_TCP_ServerListener!=null)
                 m_TCP_ServerListener.Stop();
+            if (m_TCP_ServerClient != null)
+                m_TCP_ServerClient.Close();     // closes its stream too
             if (m_ServerListenerThread != null)
                 m_ServerListenerThread.Abort();
             
@@ -237,6 +239,8 @@ namespace TCPIP_LIB
         public void Send(string theString)
         {
             m_TransmitBuffer = System.Text.Encoding.ASCII.GetBytes(theString);
+            if (m_IP_Status != IP_Status.IP_TCP_Connected || m_TCP_ServerReceiveStream == null)
+                return;     // no client to send to
 
             // Stuff this thing.
             m_TCP_ServerReceiveStream.Write(m_TransmitBuffer, 0, m_TransmitBuffer.Length);

@@ -105,9 +105,9 @@ namespace TCPIP_LIB
 
                 // Present sockets in .NET use an internal variable much equivalent to 
                 // the WinSock equivalent SO_REUSEADDR, which allows for port sharing
-                m_UDP_Receiver.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-                m_UDP_Receiver.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ExclusiveAddressUse, false);
-                m_UDP_Receiver.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, true);
+                m_UDP_Receiver.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, m_PortSharingEnabled);
+                m_UDP_Receiver.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ExclusiveAddressUse, !m_PortSharingEnabled);
+                m_UDP_Receiver.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, m_BroadcastEnabled);
                 
                 /// same port number as other PCs
                 m_UDP_Receiver.Client.Bind(m_ReceiverIPEndPoint);
@@ -118,9 +118,12 @@ namespace TCPIP_LIB
                 m_ListenerThread.Start();
                 m_IP_Status = IP_Status.IP_UDP_Active;
             }
-            catch(Exception)
+            catch(Exception e)
             {
                 m_IP_Status = IP_Status.IP_Error;
+                m_Message = e.Message;
+                if (m_UDP_Receiver != null) m_UDP_Receiver.Close();
+                return -1;
             }
             return 0;
         }
@@ -161,9 +164,11 @@ namespace TCPIP_LIB
                     }
                 }
             }
-            catch(Exception)
+            catch(Exception e)
             {
-                m_IP_Status = IP_Status.IP_Inactive;
+                m_IP_Status = IP_Status.IP_Error;
+                m_Message = e.Message;
+                m_UDP_Receiver.Close();
             }
         }
         private void ProcessReceivedData(ref byte[] theBuffer)

@@ -46,10 +46,10 @@ namespace TCPIP_LIB
         }
         public void Stop()
         {
+            m_IP_Status = IP_Status.IP_Inactive;
+
             Stop_UDP_Transmitters();    // xmtr array
             Stop_UDP_Receivers();       // rcvr array
-
-            m_IP_Status = IP_Status.IP_Inactive;
         }
         public void Send(string theMessage)
         {
@@ -65,7 +65,7 @@ namespace TCPIP_LIB
             // explode into Port# string
             // [0] -> "8000"
             // [1] -> "8003"
-            string[] Receiver_Port_List = theRCVR_Port_List.Split(delimiters);
+            string[] Receiver_Port_List = theRCVR_Port_List.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
 
             string currentIPADDR = "0.0.0.0"; // all receiver Port addresses are 0.0.0.0
             int currentPort;
@@ -104,7 +104,7 @@ namespace TCPIP_LIB
             // explode into IPADDR:Port
             // [0] -> 192.168.1.3:8000  
             // [1] -> 192.168.1.5:8003  
-            string[] Transmitter_Address_List = theXMTR_AddressList.Split(delimiters);
+            string[] Transmitter_Address_List = theXMTR_AddressList.Split(delimiters, StringSplitOptions.RemoveEmptyEntries);
 
             string[] anXMTR_Address_List;
             string currentIPADDR;
@@ -134,6 +134,7 @@ namespace TCPIP_LIB
                     catch
                     {
                         currentPort = 0; // cannot create port;
+                        MessageBox.Show(string.Format("HFAUTO:\r\nAddress[{0}] = {1} is Invalid, Change Configuration File", i, Transmitter_Address_List[i]));
                     }
                     m_XMTR[i] = new UDP_XMTR(currentIPADDR, currentPort, m_PortSharingEnabled, m_BroadcastEnabled);
                 }

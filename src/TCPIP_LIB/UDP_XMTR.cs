@@ -83,6 +83,8 @@ namespace TCPIP_LIB
         }
         public int Start()
         {
+            if (m_Socket != null)
+                m_Socket.Close();
             m_Socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
             m_Socket.ExclusiveAddressUse = (m_PortSharingEnabled==false);
             m_Socket.EnableBroadcast = m_BroadcastEnabled;

@@ -113,6 +113,41 @@ namespace RCS_8_10_Control.Tests
         xListener.Close();
       }
       Assert.Equal(IP_Status.IP_Inactive, xGroup.IPStatus);
+
+      // LISTS WRITTEN WITH A COMMA AND A SPACE
+      int xSecondPort = FreePort();
+      xReceived.Clear();
+      xGroup = new UDP_XCVR_GROUP(string.Format("127.0.0.1:{0}, 127.0.0.1:{1}", xPort, xSecondPort), string.Format("{0}, {1}", xPort, xSecondPort), x => xReceived.Add(x));
+      xGroup.Start();
+      try
+      {
+        xGroup.Send("both");
+        Assert.True(Harness.WaitFor(() => xReceived.Count == 2));
+        Assert.Equal(IP_Status.IP_UDP_Active, xGroup.IPStatus);
+      }
+      finally
+      {
+        xGroup.Stop();
+      }
+    }
+
+    [Fact]
+    public void L2_UDP_Receiver_Without_Port_Sharing_Keeps_Its_Port()
+    {
+      int xPort = FreePort();
+      UDP_RCVR xFirst = new UDP_RCVR("0.0.0.0", xPort, x => 0, false);
+      UDP_RCVR xSecond = new UDP_RCVR("0.0.0.0", xPort, x => 0, false);
+      Assert.Equal(0, xFirst.Start());
+      try
+      {
+        Assert.Equal(-1, xSecond.Start());
+        Assert.Equal(IP_Status.IP_Error, xSecond.IPStatus);
+        Assert.NotEqual("", xSecond.Message);
+      }
+      finally
+      {
+        xFirst.Stop();
+      }
     }
 
     [Fact]
@@ -123,6 +158,7 @@ namespace RCS_8_10_Control.Tests
       StringBuilder xAtClient = new StringBuilder();
       TCP_Server xServer = new TCP_Server("127.0.0.1", xPort, x => { lock (xAtServer) xAtServer.Append(x); return 0; });
       xServer.NotifyRoutine = () => { };
+      xServer.Send("before any client");
       xServer.Start();
       Assert.True(Harness.WaitFor(() => { try { new TcpClient("127.0.0.1", xPort).Close(); return true; } catch (SocketException) { return false; } }));
 
@@ -152,6 +188,7 @@ namespace RCS_8_10_Control.Tests
 
       xClient.Stop();
       Assert.True(Harness.WaitFor(() => xServer.IPStatus == IP_Status.IP_TCP_Active && xServer.Message == "TCP Listen Port Disconnected"));
+      xServer.Send("after the client left");
       xServer.Stop();
       Assert.Equal("TCP Listen Port Stopped", xServer.Message);
 
@@ -175,7 +212,13 @@ namespace RCS_8_10_Control.Tests
           xIdle.Stop();
           Harness.Pump(300);
           Assert.Equal("TCP Listen Port Stopped", xIdle.Message);
-          if (xReader != null) xReader.Close();
+          if (xReader != null)
+          {
+            // ITS CLIENT SEES THE CONNECTION CLOSED
+            xReader.ReceiveTimeout = 2000;
+            Assert.Equal(0, xReader.GetStream().Read(new byte[1], 0, 1));
+            xReader.Close();
+          }
         }
         Assert.Empty(xUnhandled);
       }
@@ -247,6 +290,8 @@ namespace RCS_8_10_Control.Tests
       Assert.Equal(23, TCPIP.GetIPEndPoint("127.0.0.1").Port);
       Assert.Equal(new IPEndPoint(IPAddress.Loopback, 8080), TCPIP.GetIPEndPoint("127.0.0.1:8080"));
       Assert.Equal(23, TCPIP.GetIPEndPoint("127.0.0.1:bad").Port);
+      Assert.Equal(new IPEndPoint(IPAddress.IPv6Loopback, 8080), TCPIP.GetIPEndPoint("[::1]:8080"));
+      Assert.Equal(new IPEndPoint(IPAddress.IPv6Loopback, 23), TCPIP.GetIPEndPoint("::1"));
       Assert.Equal(IPAddress.Parse("10.255.255.255"), TCPIP.GetIPv4_BroadcastAddress(IPAddress.Parse("10.1.2.3")));
       Assert.Equal(IPAddress.Parse("172.16.255.255"), TCPIP.GetIPv4_BroadcastAddress(IPAddress.Parse("172.16.5.4")));
       Assert.Equal(IPAddress.Parse("192.168.1.255"), TCPIP.GetIPv4_BroadcastAddress(IPAddress.Parse("192.168.1.7")));
