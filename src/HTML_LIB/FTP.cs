@@ -14,11 +14,17 @@ namespace HTML_LIB
             FtpWebResponse response = (FtpWebResponse)ftpRequest.GetResponse();
             Stream responseStream = response.GetResponseStream();
             StreamReader reader = new StreamReader(responseStream);
-            theResult = theResult + reader.ReadToEnd();
+            try
+            {
+                theResult = theResult + reader.ReadToEnd();
 
-            theResult = theResult + response.StatusDescription;
-            reader.Close();
-            response.Close();
+                theResult = theResult + response.StatusDescription;
+            }
+            finally
+            {
+                reader.Close();
+                response.Close();
+            }
         }
 
     }

@@ -18,8 +18,8 @@ namespace HTML_LIB
         {
             //There is no need to check for a valid prefix before
             //It checks for http and https
-            if ((Regex.IsMatch(theURL, "http://", RegexOptions.IgnoreCase))) return theURL;
-            else if ((Regex.IsMatch(theURL, "https://", RegexOptions.IgnoreCase))) return theURL;
+            if ((Regex.IsMatch(theURL, "^http://", RegexOptions.IgnoreCase))) return theURL;
+            else if ((Regex.IsMatch(theURL, "^https://", RegexOptions.IgnoreCase))) return theURL;
             else return "http://" + theURL;
         }
         public static AppErrorCode HTML_Get(ref string theResultString)
@@ -72,11 +72,12 @@ namespace HTML_LIB
 
             WebRequest Request = WebRequest.Create(Url);
             Request.Credentials = CredentialCache.DefaultCredentials;
+            WebResponse Response = null;
 
             try
             {
                 Request.Timeout = 10 * 1000;
-                var Response = Request.GetResponse();
+                Response = Request.GetResponse();
 
                 theResultString = theResultString + string.Format("Content length is {0}\r\n", Response.ContentLength);
                 theResultString = theResultString + string.Format("Content type is {0}\r\n", Response.ContentType);
@@ -96,6 +97,7 @@ namespace HTML_LIB
             }
             catch (Exception x)
             {
+                if (Response != null) Response.Close();
                 theResultString = theResultString + x.Message;
                 return AppErrorCode.WebServerError;
             }
@@ -110,11 +112,12 @@ namespace HTML_LIB
 
             WebRequest Request = WebRequest.Create(Url);
             Request.Credentials = CredentialCache.DefaultCredentials;
+            WebResponse Response = null;
 
             try
             {
                 Request.Timeout = 10 * 1000;
-                var Response = Request.GetResponse();
+                Response = Request.GetResponse();
 
                 theResult = theResult + string.Format("Content length is {0}\r\n", Response.ContentLength);
                 theResult = theResult + string.Format("Content type is {0}\r\n", Response.ContentType);
@@ -133,6 +136,7 @@ namespace HTML_LIB
             }
             catch (Exception x)
             {
+                if (Response != null) Response.Close();
                 theResult = theResult + x.Message;
                 return AppErrorCode.WebServerError;
             }

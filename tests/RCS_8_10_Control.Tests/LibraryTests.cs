@@ -348,6 +348,12 @@ namespace RCS_8_10_Control.Tests
         Assert.Equal(AppErrorCode.Success, HTML.HTML_Show(ref xResult));
         Assert.EndsWith("<html>page /one</html>", xResult);
 
+        // "http://" LATER IN THE ADDRESS IS NOT ITS SCHEME
+        xResult = "";
+        HTML.m_URL = string.Format("127.0.0.1:{0}/back?to=http://127.0.0.1/", xPort);
+        Assert.Equal(AppErrorCode.Success, HTML.HTML_Get(ref xResult));
+        Assert.EndsWith("<html>page /back</html>", xResult);
+
         xResult = "";
         Assert.Equal(AppErrorCode.Success, HTML.HTML_GetHttps(ref xResult, string.Format("http://127.0.0.1:{0}/two", xPort)));
         Assert.Contains("Content type is text/html", xResult);
