@@ -67,7 +67,7 @@ namespace CONV_LIB
         for(int i = 0; i < ilen; i++)
           {
           sValue = Convert.ToChar(theString.Substring(i, 1));
-          aBytes[i] = Convert.ToByte(sValue);
+          aBytes[i] = (sValue > 0xFF) ? (byte)'?' : Convert.ToByte(sValue);   //One byte a character: '?' for one that no byte holds
           }
         }
 
@@ -168,7 +168,7 @@ namespace CONV_LIB
         for(int i = 0; i < theString.Length; i++)
           {
           aChar = theString.ToCharArray(i, 1);
-          aByte = (byte) aChar[0];
+          aByte = (aChar[0] > 0xFF) ? (byte)'?' : (byte) aChar[0];
           sOut += ConvertToHex(aByte);
           }
         }

@@ -232,7 +232,7 @@ namespace TCPIP_LIB
             for (int i = 0; i < theString.Length; i++)
             {
                 aChar = theString.ToCharArray(i, 1);
-                aByte = (byte)(aChar[0]);
+                aByte = (aChar[0] > 0xFF) ? (byte)'?' : (byte)(aChar[0]);
                 theResult += ConvertToHex(aByte);
             }
             return theResult;

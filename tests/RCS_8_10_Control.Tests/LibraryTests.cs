@@ -71,6 +71,10 @@ namespace RCS_8_10_Control.Tests
       Assert.Equal("01 FF", Conv.BytesToHex(new byte[] { 1, 255 }));
       Assert.Equal("4142", Conv.StringToHex("AB"));
       Assert.Equal("00000101 10000000", Conv.BytesToBinary(new byte[] { 5, 128 }));
+
+      // A CHARACTER NO BYTE HOLDS BECOMES '?'
+      Assert.Equal(new byte[] { 65, 63 }, Conv.StringToBytes("A\u03A9"));
+      Assert.Equal("413F", Conv.StringToHex("A\u03A9"));
     }
   }
 
@@ -282,6 +286,7 @@ namespace RCS_8_10_Control.Tests
       Assert.Equal("", TCPIP.DisplayRawPacket(ref xPlain, 0));
       Assert.Null(new DataGram(new DataGram().ToBuffer()).m_Name);
       Assert.Equal("4142", TCPIP.ConvertToHex("AB"));
+      Assert.Equal("413F", TCPIP.ConvertToHex("A\u03A9"));    // A CHARACTER NO BYTE HOLDS BECOMES '?'
     }
 
     [Fact]
