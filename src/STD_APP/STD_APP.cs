@@ -894,7 +894,7 @@ namespace STD_APP
 							//  Journal the Event
 							string theMsg = string.Format("File Archived: {0}\r\n"
 								+ "  From: {1}\r\n"
-								+ "  To:   {2}\r\n",theFile,theFullDirectory,theTarget);
+								+ "  To:   {2}\r\n",theFile,theFullDirectory,theFullTarget);
 							Globals.Journal.WriteTS(theMsg,9999,"");
 						}
 					}
@@ -1075,6 +1075,13 @@ namespace STD_APP
 		{
 			//  Clear Existing Entries
 			Controls.Clear();
+
+			//  Release the Controls and Handlers That InitializeComponent() Makes Anew
+			B_SIZE.Dispose();
+			TW_SIZE.Dispose();
+			components.Dispose();
+			FormClosing -= STD_APP_FormClosing;
+			Load -= STD_APP_Form_Load;
 
 			//  Call Method from BASIC_APP
 			base.ResetControls();

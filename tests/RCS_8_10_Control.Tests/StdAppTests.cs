@@ -11,14 +11,26 @@ namespace RCS_8_10_Control.Tests
 {
   public class StdAppTests
   {
-    // THE FORM, WITH ITS RESTART RECORDED INSTEAD OF RESTARTING THE TEST HOST
+    // THE FORM, WITH ITS RESTART RECORDED INSTEAD OF RESTARTING THE TEST HOST, AND ITS CONFIGURATION SAVES COUNTED
     public class RestartRecordingForm : RCS_8_10_Control_Form
     {
       public int Restarts = 0;
+      public int Saves = 0;
 
       protected override void SystemRestart()
       {
         Restarts++;
+      }
+
+      public override bool ConfigSave()
+      {
+        Saves++;
+        return base.ConfigSave();
+      }
+
+      public void ResetControls_Now()
+      {
+        ResetControls_StdApp();
       }
     }
 
@@ -95,6 +107,18 @@ namespace RCS_8_10_Control.Tests
         Assert.Equal("20m,14000,14350", File.ReadAllText(Path.Combine(xFolder, "CriticalFiles", "bands.csv")));
         Assert.Contains("[Display]", File.ReadAllText(Path.Combine(xFolder, "CriticalFiles", Harness.C_ProductName + ".ini")));
         Assert.Contains("RCS Antenna Control - End Execution", File.ReadAllText(Harness.JournalPath(xFolder)));
+      }
+    }
+
+    [Fact]
+    public void Closing_After_A_Control_Reset_Saves_Once()
+    {
+      using (Peer xPeer = new Peer())
+      using (RestartRecordingForm xForm = Harness.Start<RestartRecordingForm>(xPeer.Ini()))
+      {
+        xForm.ResetControls_Now();
+        xForm.Close();
+        Assert.Equal(1, xForm.Saves);
       }
     }
 
@@ -201,6 +225,12 @@ namespace RCS_8_10_Control.Tests
           Assert.True(File.Exists(Path.Combine(xFolder, "Archive", "older.dat")));
           xForm.Close();
         }
+
+        // THE JOURNAL NAMES THE FOLDER A FILE WAS ARCHIVED TO (THE RCS FORM CLEARS IT AT START: A PLAIN StdApp)
+        File.WriteAllText(Path.Combine(xWork, "later.dat"), "later");
+        File.SetLastWriteTime(Path.Combine(xWork, "later.dat"), DateTime.Now.AddHours(-1));
+        new STD_APP.StdApp().Dispose();
+        Assert.Contains("To:   " + BasicApp.Globals.Directory + "\\Archive\r\n", File.ReadAllText(Harness.JournalPath(xFolder)));
       }
     }
 
