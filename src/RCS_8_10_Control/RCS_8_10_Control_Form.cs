@@ -1107,7 +1107,7 @@ namespace RCS_8_10_Control
       }
       else if (theUDP_Packet.Contains("<RCS_HOST"))
       {
-          BeginInvoke((Action<string>)Decode_HostInfo, theUDP_Packet);   // ON THE FORM'S THREAD: IT SETS CONTROLS AND THE TIMER
+          Decode_HostInfo(theUDP_Packet);
       }
       else
       {

@@ -83,8 +83,7 @@ namespace TCPIP_LIB
         }
         public int Start()
         {
-            if (m_Socket != null)
-                m_Socket.Close();
+            Stop();     // closes the socket of an earlier Start
             m_Socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
             m_Socket.ExclusiveAddressUse = (m_PortSharingEnabled==false);
             m_Socket.EnableBroadcast = m_BroadcastEnabled;
